@@ -1,0 +1,7 @@
+namespace DrariTo.DialogueFlowchart
+{
+    /// <summary>
+    /// Handler signature for events that carry a flowchart.
+    /// </summary>
+    public delegate void FlowchartEventHandler(object sender, FlowchartEventArgs e);
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace DrariTo.DialogueFlowchart
+{
+    /// <summary>
+    /// Carries a project-relative path for open and new flowchart requests.
+    /// </summary>
+    public delegate void PathEventHandler(object sender, PathEventArgs e);
+}
