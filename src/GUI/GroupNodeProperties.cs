@@ -8,4 +8,12 @@ namespace DrariTo.DialogueFlowchart.GUI
     /// Signature for handlers notified when text is being written.
     /// </summary>
     public delegate void WritingEvent(object sender, WritingEventArgs e);
+
+    public class ToolboxSelectionChangedEventArgs : System.EventArgs
+    {
+    }
+
+    public class WritingEventArgs : System.EventArgs
+    {
+    }
 }
