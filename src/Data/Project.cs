@@ -272,8 +272,9 @@ namespace DrariTo.DialogueFlowchart.Data
 					{
 						// Save the directory.
 
-						if(!System.IO.Directory.Exists(item.Path))
-							System.IO.Directory.CreateDirectory(item.Path);
+						string directory = Path.Combine(project.Directory, item.Path);
+						if(!System.IO.Directory.Exists(directory))
+							System.IO.Directory.CreateDirectory(directory);
 					}
 				}
 			}

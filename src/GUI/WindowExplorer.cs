@@ -37,6 +37,7 @@ namespace DrariTo.DialogueFlowchart.GUI
         public WindowExplorer()
         {
             InitializeComponent();
+            tvProject.PathSeparator = System.IO.Path.DirectorySeparatorChar.ToString();
         }
 
         #region Events
@@ -100,7 +101,7 @@ namespace DrariTo.DialogueFlowchart.GUI
                 if (item.IsExpanded) node.Expand();
 
                 //Add node at proper location
-                if (parts.Length > 1) dirNodes[parts[parts.Length - 2]].Nodes.Add(node);
+                if (parts.Length > 1) dirNodes[System.IO.Path.GetDirectoryName(item.Path)].Nodes.Add(node);
                 else root.Nodes.Add(node);
 
                 //Add node as a directory if it is one
@@ -145,9 +146,9 @@ namespace DrariTo.DialogueFlowchart.GUI
         private void Delete(TreeNode node, string path)
         {
             ProjectItem pi = (ProjectItem)node.Tag;
-            string name = System.IO.Path.GetFileNameWithoutExtension(path);
 
-            project.RemoveItem(name);
+            project.RemoveItem(pi.Path);
+            project.Items.RemoveAll(i => i.Path.StartsWith(pi.Path + System.IO.Path.DirectorySeparatorChar));
             node.Parent.Nodes.Remove(node);
             if (pi.IsFlowchart)
             {
@@ -274,7 +275,7 @@ namespace DrariTo.DialogueFlowchart.GUI
                                 TreeNode[] nodes = e.Node.Parent.Nodes.Find(name, false);
                                 if (nodes.Length == 1)
                                 {
-                                    project.RemoveItem(name);
+                                    project.Items.RemoveAll(i => ReferenceEquals(i, nodes[0].Tag));
                                     e.Node.Parent.Nodes.Remove(nodes[0]);
                                 }
                                 //Remove the file on disc
@@ -298,8 +299,11 @@ namespace DrariTo.DialogueFlowchart.GUI
                 else if (item.IsDirectory)
                 {
                     string oldPath = System.IO.Path.Combine(project.Directory, item.Path);
+                    string oldItemPath = item.Path;
                     item.Name = e.Label;
                     string newPath = System.IO.Path.Combine(project.Directory, item.Path);
+                    foreach (ProjectItem child in project.Items)
+                        if (child.Path.StartsWith(oldItemPath + System.IO.Path.DirectorySeparatorChar)) child.Path = item.Path + child.Path.Substring(oldItemPath.Length);
 
                     if (!oldPath.Equals(newPath))
                     {
@@ -309,7 +313,7 @@ namespace DrariTo.DialogueFlowchart.GUI
                         else System.IO.Directory.CreateDirectory(newPath);
                     }
                 }
-                e.Node.Text = item.Name;
+                e.Node.Text = e.Node.Name = item.Name;
             }
         }
 
@@ -422,7 +426,7 @@ namespace DrariTo.DialogueFlowchart.GUI
                 }
             }
 
-            ProjectItem newFolder = new ProjectItem("NewFolder" + (firstFree + 1), ProjectItemType.Directory);
+            ProjectItem newFolder = new ProjectItem(System.IO.Path.Combine(((ProjectItem)node.Tag).Path, "NewFolder" + (firstFree + 1)), ProjectItemType.Directory);
             project.AddItem(newFolder, false);
             int imageIndex = GetImageIndex(newFolder);
             TreeNode newNode = new TreeNode(newFolder.Name, imageIndex, imageIndex);
