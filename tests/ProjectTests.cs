@@ -155,6 +155,7 @@ namespace DialogueFlowchart.Tests
             File.WriteAllText(filename, File.ReadAllText(filename).Replace("FormatVersion=\"0.3\"", "FormatVersion=\"0.1\""));
 
             Assert.Throws<ArgumentException>(() => Project.LoadFromXml(filename, null, null));
+            File.WriteAllText(filename, "");
         }
 
         [Fact]
@@ -167,6 +168,7 @@ namespace DialogueFlowchart.Tests
             File.WriteAllBytes(state, stateOfIntro);
 
             Assert.Throws<ArgumentException>(() => Project.LoadFromXml(filename, null, null).LoadStateFromXml());
+            File.WriteAllBytes(state, stateOfIntro);
         }
 
         [Fact]

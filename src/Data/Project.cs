@@ -323,7 +323,8 @@ namespace DrariTo.DialogueFlowchart.Data
 
 			public static Project LoadFromXml(string filename, out string[] contents)
 			{
-				FileStream fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read);
+				// Read into memory at once, so a file the reader refuses is not left open.
+				MemoryStream fileStream = new MemoryStream(File.ReadAllBytes(filename));
 				XmlTextReader xmlIn = new XmlTextReader(fileStream);
 
 				xmlIn.WhitespaceHandling = WhitespaceHandling.None;
@@ -381,7 +382,8 @@ namespace DrariTo.DialogueFlowchart.Data
 			public static void LoadStateFromXml(Project project)
 			{
 				string filename = Path.Combine(project.Directory, project.Name + Strings.ProjectStateExt);
-				FileStream fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read);
+				// Read into memory at once, so a file the reader refuses is not left open.
+				MemoryStream fileStream = new MemoryStream(File.ReadAllBytes(filename));
 				XmlTextReader xmlIn = new XmlTextReader(fileStream);
 
 				xmlIn.WhitespaceHandling = WhitespaceHandling.None;
