@@ -137,6 +137,16 @@ namespace DialogueFlowchart.Tests
         {
             Call(Explorer, "tvProject_AfterLabelEdit", Tree, new NodeLabelEditEventArgs(node, label));
         }
+
+        /// <summary>
+        /// Answers Yes to the next message box, once it shows.
+        /// </summary>
+        private static void AnswerYes()
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) => { timer.Dispose(); Application.OpenForms[Application.OpenForms.Count - 1].DialogResult = DialogResult.Yes; };
+            timer.Start();
+        }
         #endregion
 
         #region Opening a project
@@ -257,6 +267,29 @@ namespace DialogueFlowchart.Tests
             Rename(Node("Scenes").Nodes[1], "Act1");
 
             Assert.True(Directory.Exists(Path.Combine(directory, "Scenes", "Act1")));
+        }
+
+        [Fact]
+        public void NewFolderNumberFollowsHighestSibling()
+        {
+            main.OpenProject(SaveProject("NewFolder10\\A", "NewFolders\\B"));
+
+            Click("New Folder", Tree.Nodes[0]);
+
+            Assert.Equal("NewFolder11", Tree.Nodes[0].LastNode.Text);
+        }
+
+        [Fact]
+        public void RenameOntoRenamedStreamReplacesIt()
+        {
+            main.OpenProject(SaveProject("Chat", "Other"));
+
+            Rename(Node("Chat"), "Intro");
+            AnswerYes();
+            Rename(Node("Other"), "Intro");
+
+            Assert.Equal("Project 'Demo'| Properties| Intro", TreeText);
+            Assert.Single(Explorer.Project.Items, i => i.IsFlowchart);
         }
 
         [Fact]

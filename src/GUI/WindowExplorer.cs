@@ -410,8 +410,8 @@ namespace DrariTo.DialogueFlowchart.GUI
         }
 
         /// <summary>
-        /// The suffix is one past the highest trailing digit among siblings. NewFolder1 and
-        /// NewFolder2 give NewFolder3.
+        /// The suffix is one past the highest number after "NewFolder" among siblings. NewFolder1
+        /// and NewFolder10 give NewFolder11; a sibling with no number there counts as 0.
         /// </summary>
         private void tsmiNewFolder_Click(object sender, EventArgs e)
         {
@@ -421,7 +421,8 @@ namespace DrariTo.DialogueFlowchart.GUI
             {
                 if (item.Text.Contains("NewFolder"))
                 {
-                    int num = Convert.ToInt32(item.Text.Substring(item.Text.Length - 1));
+                    int num;
+                    int.TryParse(item.Text.Substring(item.Text.LastIndexOf("NewFolder") + "NewFolder".Length), out num);
                     if (num > firstFree) firstFree = num;
                 }
             }
