@@ -30,16 +30,17 @@ namespace DrariTo.DialogueFlowchart
 
 			#region Handle project open from command line
 
-			// Removes everything up to the closing quote after the quoted exe path. What remains
-			// is the argument, with its quotes stripped.
+			// Removes everything up to the closing quote after the quoted exe path, or up to the
+			// end of an unquoted one. What remains is the argument, with its quotes stripped.
 			string commandLine = Environment.CommandLine.Trim();
 
 			string exe = ".exe";
-			// If ".exe" is absent in lower case, ".EXE" is tried; the path must be quoted for the
-			// match to succeed.
+			// If ".exe" is absent in lower case, ".EXE" is tried.
 			if(!commandLine.Contains(exe))
 				exe = exe.ToUpper();
-			commandLine = commandLine.Substring(commandLine.IndexOf(exe + '\"') + (exe + '\"').Length).Trim();
+			if(commandLine.Contains(exe + '\"'))
+				exe += '\"';
+			commandLine = commandLine.Substring(commandLine.IndexOf(exe) + exe.Length).Trim();
 			if(commandLine.Contains("\""))
 				commandLine = commandLine.Replace("\"", "");
 
