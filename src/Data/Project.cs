@@ -308,7 +308,7 @@ namespace DrariTo.DialogueFlowchart.Data
 					// Nodes
 					xmlOut.WriteStartElement("Node");
 					xmlOut.WriteAttributeString("Path", item.Path);
-					if(item.IsProject || item.isProperiesDirectory || item.IsDirectory) // If it can have children.
+					if(item.IsProject || item.IsPropertiesDirectory || item.IsDirectory) // If it can have children.
 						xmlOut.WriteAttributeString("Expended", item.IsExpanded.ToString(CultureInfo.InvariantCulture));
 					xmlOut.WriteEndElement();
 				}
@@ -418,7 +418,7 @@ namespace DrariTo.DialogueFlowchart.Data
 					if(xmlIn.Name != "Node" || item == null)
 						throw new ArgumentException();
 
-					if(item.IsProject || item.isProperiesDirectory || item.IsDirectory)
+					if(item.IsProject || item.IsPropertiesDirectory || item.IsDirectory)
 						item.IsExpanded = Convert.ToBoolean(xmlIn.GetAttribute("Expended"), CultureInfo.InvariantCulture);
 
 					MoveToNextElement(xmlIn);

@@ -34,7 +34,7 @@ namespace DrariTo.DialogueFlowchart.Data
         private bool isExpanded;
         public bool IsExpanded { get { return isExpanded; } set { isExpanded = value; } }
         public bool IsProject { get { return type == ProjectItemType.Project; } }
-        public bool isProperiesDirectory { get { return type == ProjectItemType.PropertiesDirectory; } }
+        public bool IsPropertiesDirectory { get { return type == ProjectItemType.PropertiesDirectory; } }
         public bool IsDirectory { get { return type == ProjectItemType.Directory; } }
         public bool IsFlowchart { get { return type == ProjectItemType.Flowchart; } }
         private DrariTo.WinFormsUI.Flowchart.Flowchart flowchart;

@@ -239,7 +239,7 @@ namespace DrariTo.DialogueFlowchart.GUI
         private void tvProject_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
             ProjectItem item = (ProjectItem)e.Node.Tag;
-            if (item.IsProject || item.isProperiesDirectory) e.CancelEdit = true;
+            if (item.IsProject || item.IsPropertiesDirectory) e.CancelEdit = true;
         }
 
         private void tvProject_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
