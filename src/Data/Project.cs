@@ -95,7 +95,7 @@ namespace DrariTo.DialogueFlowchart.Data
 		{
 			// Removes the first item whose path matches, whatever its type; an unknown path is
 			// ignored.
-			ProjectItem dummy = new ProjectItem(path, (DrariTo.WinFormsUI.Flowchart.Flowchart)null);
+			ProjectItem dummy = new ProjectItem(path, null);
 			items.Remove(dummy);
 		}
 
@@ -156,7 +156,7 @@ namespace DrariTo.DialogueFlowchart.Data
 
 		public static Project LoadFromXml(string filename, DeserializeObjectType deserializeType, DeserializeObjectData deserializeData)
 		{
-			string[] contents = new string[0];
+			string[] contents;
 			Project project = Persistor.LoadFromXml(filename, out contents);
 
 			List<string> directories = new List<string>();

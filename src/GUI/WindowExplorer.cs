@@ -91,11 +91,10 @@ namespace DrariTo.DialogueFlowchart.GUI
                 //Find correct node to add to
                 ProjectItem item = project.Items[i];
                 string[] parts = item.Path.Split(System.IO.Path.DirectorySeparatorChar);
-                TreeNode node = null;
 
                 //Create node
                 int imageIndex = GetImageIndex(item);
-                node = new TreeNode(item.Name, imageIndex, imageIndex);
+                TreeNode node = new TreeNode(item.Name, imageIndex, imageIndex);
                 node.Name = node.Text;
                 node.Tag = item;
                 if (item.IsExpanded) node.Expand();
@@ -343,10 +342,9 @@ namespace DrariTo.DialogueFlowchart.GUI
         private void cmsProject_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             System.Drawing.Point location = System.Windows.Forms.Cursor.Position;
-            System.Drawing.Point res = new Point();
-            res = cmsProject.SourceControl.PointToClient(location);
+            System.Drawing.Point clientLocation = cmsProject.SourceControl.PointToClient(location);
             // Selecting the node lets the click handlers below use SelectedNode as their target.
-            tvProject.SelectedNode = tvProject.GetNodeAt(res); ;
+            tvProject.SelectedNode = tvProject.GetNodeAt(clientLocation);
             TreeNode node = tvProject.SelectedNode;
 
             if (node == null)
@@ -366,25 +364,25 @@ namespace DrariTo.DialogueFlowchart.GUI
                 cmsProject.Items.Add(tss1);
             }
             //If the item is a directory or the project
-            else if ((item.IsDirectory || item.IsProject))
+            else if (item.IsDirectory || item.IsProject)
             {
                 cmsProject.Items.Add(tsmiAdd);
                 cmsProject.Items.Add(tss2);
             }
 
             //If the item is a directory or a flowchart
-            if ((item.IsDirectory || item.IsFlowchart))
+            if (item.IsDirectory || item.IsFlowchart)
             {
                 cmsProject.Items.Add(tsmiExclude);
                 cmsProject.Items.Add(tss3);
                 cmsProject.Items.Add(tsmiCut);
                 cmsProject.Items.Add(tsmiCopy);
             }
-            if ((item.IsDirectory || item.IsProject))
+            if (item.IsDirectory || item.IsProject)
             {
                 cmsProject.Items.Add(tsmiPaste);
             }
-            if ((item.IsDirectory || item.IsFlowchart))
+            if (item.IsDirectory || item.IsFlowchart)
             {
                 cmsProject.Items.Add(tsmiDelete);
                 cmsProject.Items.Add(tsmiRename);
@@ -403,8 +401,8 @@ namespace DrariTo.DialogueFlowchart.GUI
             // FullPath starts with the root label. "Project 'X'\Dir\Sub" becomes "Dir\Sub", and
             // the root alone becomes "".
             string path = tvProject.SelectedNode.FullPath;
-            string[] tmp = path.Split(System.IO.Path.DirectorySeparatorChar);
-            if (tmp.Length > 1) path = path.Replace(root.Text + System.IO.Path.DirectorySeparatorChar, "");
+            string[] parts = path.Split(System.IO.Path.DirectorySeparatorChar);
+            if (parts.Length > 1) path = path.Replace(root.Text + System.IO.Path.DirectorySeparatorChar, "");
             else path = path.Replace(root.Text, "");
             OnNewFlowchart(path);
         }
